@@ -41,6 +41,11 @@ public class hero : MonoBehaviour {
 			gmaincontrol.GetComponent<maincontrol>().type_game=1;
 		}
 
+		if(col && col.transform.name == "nlo_1"){
+			// Touching nlo_1 switches the game to mode 3, the base upgrade.
+			gmaincontrol.GetComponent<maincontrol>().type_game=3;
+		}
+
 		if(col && col.transform.name == "nlohead"){
 			GameObject drop;
 			drop = (GameObject)(Instantiate (lg.gameobj [69], transform.position, Quaternion.identity));
