@@ -1,0 +1,111 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Reflection.Emit;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// A fresh start of the game for a test, as a new process would have it: every static of the
+/// game, the host and the stand-ins back to its first value, the scene built by the start's own
+/// code and loaded, seeded random numbers, and PlayerPrefs in a file of the test's own.
+/// </summary>
+public static class start
+{
+	static string prefs = Path.Combine(Path.GetTempPath(), "lunar_prefs_" + Environment.ProcessId + ".txt");
+
+	public static host fresh(bool keep_saved = false)
+	{
+		foreach (Assembly a in new[] { typeof(lunageme).Assembly, typeof(GameObject).Assembly, typeof(host).Assembly })
+			foreach (Type t in a.GetTypes())
+				if(!t.IsGenericTypeDefinition) reset(t);
+		foreach (Type t in typeof(GameObject).Assembly.GetTypes())
+			if(t.BaseType != null && t.BaseType.IsGenericType && t.BaseType.GetGenericTypeDefinition() == typeof(SA_Singleton<>)) reset(t.BaseType);
+		if(!keep_saved) File.Delete(prefs);
+		PlayerPrefs.file = prefs;
+		UnityEngine.Random.InitState(7);
+		host h = new host();
+		h.wait(0.5f);
+		return h;
+	}
+
+	static void reset(Type t)
+	{
+		foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+			if(!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+		if(t.TypeInitializer == null) return;
+		// Reflection runs a static constructor once only; a call from emitted code runs it again.
+		DynamicMethod again = new DynamicMethod("again", null, Type.EmptyTypes, t.Module, true);
+		ILGenerator il = again.GetILGenerator();
+		il.Emit(OpCodes.Call, t.TypeInitializer);
+		il.Emit(OpCodes.Ret);
+		again.Invoke(null, null);
+	}
+
+	/// <summary>
+	/// Runs the start's commands, one a line, and returns what was printed meanwhile.
+	/// </summary>
+	public static string run(this host h, params string[] commands)
+	{
+		TextWriter old = Console.Out;
+		StringWriter sw = new StringWriter();
+		Console.SetOut(sw);
+		try
+		{
+			foreach (string c in commands) h.run(c);
+		}
+		finally
+		{
+			Console.SetOut(old);
+		}
+		return sw.ToString();
+	}
+
+	/// <summary>
+	/// From the start screen through the six help pages into play on level 1.
+	/// </summary>
+	public static host playing()
+	{
+		host h = fresh();
+		h.run("tap start", "tap help_next", "tap help_next", "tap help_next", "tap help_next", "tap help_next", "tap help_next", "wait 0.2");
+		return h;
+	}
+
+	public static GameObject find(string name) { return host.find(name); }
+
+	public static lunageme lg(this host h) { return h.world.lg; }
+	public static Vector3 hero_at(this host h) { return h.world.lg.gameobj[8].transform.position; }
+}
+
+/// <summary>
+/// Setting the scene for a test: things put in the mine and the hero put beside them.
+/// </summary>
+public static class put
+{
+	/// <summary>
+	/// A mine item from one of lunageme's prefabs, named as the readers match it.
+	/// </summary>
+	public static GameObject item(this host h, int prefab, string name, float x, float y)
+	{
+		lunageme lg = h.lg();
+		GameObject go = (GameObject)UnityEngine.Object.Instantiate(lg.gameobj[prefab], new Vector3(x, y, -1), Quaternion.identity);
+		go.name = name;
+		go.transform.parent = lg.gameobj[47].transform;
+		return go;
+	}
+
+	public static enemey enemy(this host h, int type, float x, float y)
+	{
+		GameObject go = h.item(20 + type, "enemey", x, y);
+		go.tag = "enemey";
+		return go.GetComponent<enemey>();
+	}
+
+	public static void hero(this host h, float x, float y)
+	{
+		Transform t = h.lg().gameobj[8].transform;
+		t.position = new Vector3(x, y, t.position.z);
+	}
+}
