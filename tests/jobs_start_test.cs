@@ -13,7 +13,7 @@ public class jobs_start_test
 		host h = start.fresh();
 		Assert.Equal(6, h.world.mc.type_game);
 		Assert.Contains("start_label: " + Global.str_start[Global.Select_Language], h.show());
-		h.run("tap start", "wait 0.2");
+		h.type("tap start", "wait 0.2");
 		Assert.Equal(4, h.world.mc.type_game);
 		Assert.Equal(0, Global.level_active);
 
@@ -21,7 +21,7 @@ public class jobs_start_test
 		PlayerPrefs.SetInt("level_open", 3);
 		PlayerPrefs.Save();
 		h = start.fresh(true);
-		h.run("tap start", "wait 0.2");
+		h.type("tap start", "wait 0.2");
 		Assert.Equal(0, h.world.mc.type_game);
 		Assert.Equal(2, Global.level_active);
 		Assert.Equal(0, Engine.errors);
@@ -31,10 +31,10 @@ public class jobs_start_test
 	public void chosen_language_is_saved_and_wins_over_the_system_language_on_the_next_start()
 	{
 		host h = start.fresh();
-		h.run("tap de");
+		h.type("tap de");
 		Assert.Equal(2, Global.Select_Language);
 		h = start.fresh(true);
-		h.run("tap start", "wait 0.2");
+		h.type("tap start", "wait 0.2");
 		Assert.Equal(2, Global.Select_Language);
 		Assert.Contains(Global.str_txthel1[2], h.show());
 		Assert.Single(Engine.scene_objects(), go => go.name == "playerbadge(Clone)");
@@ -45,14 +45,14 @@ public class jobs_start_test
 	public void help_shows_six_pages_then_plays_level_one()
 	{
 		host h = start.fresh();
-		h.run("tap start");
+		h.type("tap start");
 		string[][] pages = { Global.str_txthel1, Global.str_txthel2, Global.str_txthel3, Global.str_txthel4, Global.str_txthel5, Global.str_txthel6 };
 		foreach (string[] page in pages)
 		{
 			Assert.Contains(page[Global.Select_Language], h.show());
-			h.run("tap help_next");
+			h.type("tap help_next");
 		}
-		h.run("wait 0.2");
+		h.type("wait 0.2");
 		Assert.Equal(0, h.world.mc.type_game);
 		Assert.Equal(0, Global.level_active);
 		Assert.True(h.lg().enabled);
@@ -63,16 +63,16 @@ public class jobs_start_test
 	{
 		host h = start.playing();
 		Vector3 from = h.hero_at();
-		h.run("press joystick 1 1 0", "wait 1");
+		h.type("press joystick 1 1 0", "wait 1");
 		Assert.True(h.hero_at().x > from.x + 0.9f);
 		Assert.Equal(Camera.main.transform.position.x, h.hero_at().x, 3);
-		h.run("press joystick 4 0 -1");
+		h.type("press joystick 4 0 -1");
 		Assert.True(h.hero_at().y < -3);
 		int mined = 0;
 		foreach (int n in Global.mineral_game) mined += n;
 		Assert.Equal(mined, h.lg().inter_storage);
 		Assert.True(h.lg().inter_energy < 100);
-		h.run("wait 8");
+		h.type("wait 8");
 		Assert.Equal(100, h.lg().inter_energy);
 		Assert.Equal(0, Engine.errors);
 	}

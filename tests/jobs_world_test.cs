@@ -13,7 +13,7 @@ public class jobs_world_test
 		host h = start.playing();
 		Global.mineral_game[1] = 2;
 		Global.mineral_game[8] = 1;
-		h.run("press joystick 1.5 -1 0", "wait 1.5");
+		h.type("press joystick 1.5 -1 0", "wait 1.5");
 		Assert.Equal(1, h.world.mc.type_game);
 		string screen = h.show();
 		Assert.Contains("Gold - 2x20 - 40$", screen);
@@ -22,10 +22,10 @@ public class jobs_world_test
 		Assert.Equal(140, Global.num_monet);
 
 		Global.num_monet = 1000;
-		h.run("tap to_shop", "tap generator");
+		h.type("tap to_shop", "tap generator");
 		Assert.Equal(1, Global.upgrade_game[0]);
 		Assert.Equal(700, Global.num_monet);
-		h.run("tap shop_exit", "wait 0.2");
+		h.type("tap shop_exit", "wait 0.2");
 		Assert.Equal(0, h.world.mc.type_game);
 		Assert.Equal(new Vector3(-11, 0, -2), h.hero_at());
 		Assert.Equal(700, PlayerPrefs.GetInt("num_monet"));
@@ -38,10 +38,10 @@ public class jobs_world_test
 		host h = start.playing();
 		Global.num_monet = 6000;
 		h.hero(11, 0);
-		h.run("press joystick 1.5 1 0", "wait 0.2");
+		h.type("press joystick 1.5 1 0", "wait 0.2");
 		Assert.Equal(3, h.world.mc.type_game);
 		Assert.Contains("upgrade_cost: $5000", h.show());
-		h.run("tap upgrade_buy", "wait 0.2");
+		h.type("tap upgrade_buy", "wait 0.2");
 		Assert.Equal(1, Global.upgrade_game[7]);
 		Assert.Equal(1000, Global.num_monet);
 		Assert.Equal(0, h.world.mc.type_game);
@@ -53,18 +53,18 @@ public class jobs_world_test
 		host h = start.playing();
 		Global.upgrade_game[2] = 5;
 		enemey e = h.enemy(1, -9, 0);
-		h.run("wait 0.3");
+		h.type("wait 0.3");
 		Assert.Contains("targethealth: 100%", h.show());
-		h.run("wait 1");
+		h.type("wait 1");
 		Assert.True(h.lg().inter_energy < 100);
 		Assert.True(e.healt < 100);
-		h.run("wait 3");
+		h.type("wait 3");
 		Assert.False(e);
 		GameObject loot = start.find("nlodead");
 		Assert.NotNull(loot);
 		int score = h.lg().inter_score;
 		h.hero(loot.transform.position.x - 1, 0);
-		h.run("press joystick 1 1 0", "wait 0.5");
+		h.type("press joystick 1 1 0", "wait 0.5");
 		Assert.Equal(score + 100, h.lg().inter_score);
 		Assert.Equal(1, Global.mineral_game[8]);
 		Assert.Equal(0, Engine.errors);
@@ -77,10 +77,10 @@ public class jobs_world_test
 		h.lg().inter_energy = 50;
 		h.item(33, "gel3", -10, 0);
 		h.item(34, "teleport", -9, 0);
-		h.run("press joystick 0.7 1 0", "wait 0.3");
+		h.type("press joystick 0.7 1 0", "wait 0.3");
 		Assert.True(h.lg().inter_energy >= 75);
 		Assert.False(start.find("gel3"));
-		h.run("press joystick 0.7 1 0", "wait 0.3");
+		h.type("press joystick 0.7 1 0", "wait 0.3");
 		Assert.Equal(new Vector3(-11, 0, -2), h.hero_at());
 	}
 
@@ -88,16 +88,16 @@ public class jobs_world_test
 	public void an_accepted_quest_counts_and_pays_coins_and_half_as_score()
 	{
 		host h = start.playing();
-		h.run("tap quest_button");
+		h.type("tap quest_button");
 		Assert.Contains("$" + quest.quest_cost, start.find("quest_text").GetComponent<TMPro.TextMeshPro>().text);
-		h.run("tap quest_yes");
+		h.type("tap quest_yes");
 		Assert.True(quest.quest_vzyt);
 		int cost = quest.quest_cost, coins = Global.num_monet;
 		switch(quest.quest_active)
 		{
 		case 2:
 			for (int i = 0; i < quest.quest_num; i++) h.item(33, "gel3", -10 + i, 0);
-			h.run("press joystick 3 1 0");
+			h.type("press joystick 3 1 0");
 			break;
 		case 3:
 			Vector3 eye = start.find("glaz").transform.position;
@@ -107,7 +107,7 @@ public class jobs_world_test
 			for (int i = quest.quest_num; i > 0; i--) h.enemy(quest.quest_idkill, -8, -20).min_healt(1000);
 			break;
 		}
-		h.run("wait 0.3");
+		h.type("wait 0.3");
 		Assert.Equal(coins + cost, Global.num_monet);
 		Assert.Equal(cost / 2, h.lg().inter_score);
 	}
@@ -117,13 +117,8 @@ public class jobs_world_test
 	{
 		host h = start.playing();
 		h.lg().inter_score = 500;
-		foreach (GameObject a in h.lg().gameobj[47].transform.Cast<Transform>().Select(t => t.gameObject).Where(go => go.name == "nlohead").ToList())
-		{
-			h.hero(a.transform.position.x, a.transform.position.y + 1);
-			h.run("press joystick 1.2 0 -1", "wait 0.2");
-			Assert.False(a);
-		}
-		h.run("wait 0.2");
+		start.win(h);
+		h.type("wait 0.2");
 		Assert.Equal(2, h.world.mc.type_game);
 		string screen = h.show();
 		Assert.Contains("victory_title: " + Global.text_victory[Global.Select_Language], screen);
@@ -131,7 +126,7 @@ public class jobs_world_test
 		Assert.Contains("victory_score: 500", screen);
 		Assert.Equal(3, Global.num_star_level[0]);
 		Assert.Equal(2, PlayerPrefs.GetInt("level_open"));
-		h.run("tap victory_next", "wait 0.2");
+		h.type("tap victory_next", "wait 0.2");
 		Assert.Equal(5, h.world.mc.type_game);
 	}
 }

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Reflection.Emit;
 using UnityEngine;
@@ -47,7 +48,7 @@ public static class start
 	/// <summary>
 	/// Runs the start's commands, one a line, and returns what was printed meanwhile.
 	/// </summary>
-	public static string run(this host h, params string[] commands)
+	public static string type(this host h, params string[] commands)
 	{
 		TextWriter old = Console.Out;
 		StringWriter sw = new StringWriter();
@@ -69,8 +70,21 @@ public static class start
 	public static host playing()
 	{
 		host h = fresh();
-		h.run("tap start", "tap help_next", "tap help_next", "tap help_next", "tap help_next", "tap help_next", "tap help_next", "wait 0.2");
+		h.type("tap start", "tap help_next", "tap help_next", "tap help_next", "tap help_next", "tap help_next", "tap help_next", "wait 0.2");
 		return h;
+	}
+
+	/// <summary>
+	/// Takes every artifact of the level: the hero is put above each and digs down into it.
+	/// </summary>
+	public static void win(host h)
+	{
+		foreach (GameObject a in h.lg().gameobj[47].transform.Cast<Transform>().Select(t => t.gameObject).Where(go => go.name == "nlohead").ToList())
+		{
+			h.hero(a.transform.position.x, a.transform.position.y + 1);
+			h.type("press joystick 1.2 0 -1", "wait 0.2");
+			Assert.False(a);
+		}
 	}
 
 	public static GameObject find(string name) { return host.find(name); }
