@@ -75,6 +75,28 @@ public static class start
 	}
 
 	/// <summary>
+	/// Starts on a saved level, with that many levels open, and plays it.
+	/// </summary>
+	public static host at_level(int level, int open)
+	{
+		fresh();
+		PlayerPrefs.SetInt("level_select", level);
+		PlayerPrefs.SetInt("level_open", open);
+		PlayerPrefs.Save();
+		host h = fresh(true);
+		h.type("tap start", "wait 0.2");
+		return h;
+	}
+
+	/// <summary>
+	/// From play into the shop, past the mineral report.
+	/// </summary>
+	public static void shop(host h)
+	{
+		h.type("press joystick 1.5 -1 0", "wait 0.5", "tap to_shop");
+	}
+
+	/// <summary>
 	/// Takes every artifact of the level: the hero is put above each and digs down into it.
 	/// </summary>
 	public static void win(host h)
