@@ -159,7 +159,7 @@ public class scene
 		GameObject[] g = new GameObject[89];
 		lg.gameobj = g;
 		lg.sound = clips(8);
-		lg.damage_monster = new float[] { 4f, 3f, 4f, 10f, 2f };
+		lg.damage_monster = new float[] { 8f, 3f, 4f, 10f, 6f };
 		lg.depthlevel = new int[] { 20, 22, 24, 26, 28, 30, 32, 34, 36, 38, 40, 42 };
 		lg.terranmask = 1 << 8;
 		g[0] = main;
