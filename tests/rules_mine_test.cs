@@ -10,17 +10,6 @@ public class rules_mine_test
 {
 	static string shown(string name) { return start.find(name).GetComponent<TMPro.TextMeshPro>().text; }
 
-	/// <summary>
-	/// A block of the top row that holds a mineral, with the hero put on the surface above it.
-	/// </summary>
-	static GameObject above_mineral(host h)
-	{
-		GameObject block = h.world.game.transform.Cast<Transform>().Select(t => t.gameObject)
-			.First(go => go.name.StartsWith("mineral") && go.transform.position.y == -1);
-		h.hero(block.transform.position.x, 0);
-		return block;
-	}
-
 	[Fact]
 	public void storage_grows_with_upgrades_and_a_full_one_takes_no_more_minerals()
 	{
@@ -30,7 +19,7 @@ public class rules_mine_test
 		h.type("wait 0.1");
 		Assert.Equal("Storage: 0/60", shown("storage"));
 		h.lg().inter_storage = 60;
-		GameObject block = above_mineral(h);
+		GameObject block = start.above_mineral(h);
 		h.type("press joystick 0.6 0 -1", "wait 0.1");
 		Assert.False(block);
 		Assert.Equal(0, Global.mineral_game.Sum());
@@ -42,7 +31,7 @@ public class rules_mine_test
 	{
 		host h = start.playing();
 		h.lg().inter_energy = 1;
-		GameObject block = above_mineral(h);
+		GameObject block = start.above_mineral(h);
 		h.type("press joystick 0.2 0 -1");
 		Assert.True(block);
 		Assert.Equal(0, h.hero_at().y);

@@ -109,6 +109,17 @@ public static class start
 		}
 	}
 
+	/// <summary>
+	/// A block of the top row that holds a mineral, with the hero put on the surface above it.
+	/// </summary>
+	public static GameObject above_mineral(host h)
+	{
+		GameObject block = h.world.game.transform.Cast<Transform>().Select(t => t.gameObject)
+			.First(go => go.name.StartsWith("mineral") && go.transform.position.y == -1);
+		h.hero(block.transform.position.x, 0);
+		return block;
+	}
+
 	public static GameObject find(string name) { return host.find(name); }
 
 	public static lunageme lg(this host h) { return h.world.lg; }
