@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -24,6 +25,8 @@ public static class start
 				if(!t.IsGenericTypeDefinition) reset(t);
 		foreach (Type t in typeof(GameObject).Assembly.GetTypes())
 			if(t.BaseType != null && t.BaseType.IsGenericType && t.BaseType.GetGenericTypeDefinition() == typeof(SA_Singleton<>)) reset(t.BaseType);
+		// The system language and number format of the machine do not change what the tests read.
+		CultureInfo.CurrentCulture = CultureInfo.CurrentUICulture = CultureInfo.InvariantCulture;
 		if(!keep_saved) File.Delete(prefs);
 		PlayerPrefs.file = prefs;
 		UnityEngine.Random.InitState(7);

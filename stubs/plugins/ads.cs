@@ -11,7 +11,7 @@ public enum GADInAppResolution { RESOLUTION_SUCCESS }
 public class GoogleMobileAdBanner
 {
 	public int id;
-	public bool visible = true;
+	bool visible = true;
 
 	public void Show() { if(!visible) Debug.Log("Ads: banner " + id + " shown"); visible = true; }
 	public void Hide() { if(visible) Debug.Log("Ads: banner " + id + " hidden"); visible = false; }
@@ -21,7 +21,7 @@ public class GoogleMobileAdBanner
 
 public class AndroidAdMobController : SA_Singleton<AndroidAdMobController>
 {
-	public bool interstitial_loaded;
+	bool interstitial_loaded;
 	Dictionary<int, GoogleMobileAdBanner> banners = new Dictionary<int, GoogleMobileAdBanner>();
 	int banners_made;
 

@@ -7,10 +7,9 @@ namespace UnionAssets.FLE
 {
 	public class CEvent
 	{
-		public string name;
 		public object data;
 
-		public CEvent(string name, object data) { this.name = name; this.data = data; }
+		public CEvent(object data) { this.data = data; }
 	}
 
 	public class EventDispatcher
@@ -37,7 +36,7 @@ namespace UnionAssets.FLE
 			{
 				if(l.Key != name || !listeners.Contains(l)) continue;
 				if(l.Value is Action a) a();
-				else ((Action<CEvent>)l.Value)(new CEvent(name, data));
+				else ((Action<CEvent>)l.Value)(new CEvent(data));
 			}
 		}
 	}
