@@ -180,8 +180,8 @@ public class scene
 		g[8] = g[13] = g[52] = hero_go;
 		g[3] = beam("laser", hero_go);
 		g[4] = beam("plasma", hero_go);
-		g[50] = hidden(sprite("drain", hero_go, 0, 0, -0.5f));
-		g[51] = hidden(sprite("freeze", hero_go, 0, 0, -0.5f));
+		g[50] = hidden(sprite("drain", hero_go, 0, 0, 0.5f));
+		g[51] = hidden(sprite("freeze", hero_go, 0, 0, 0.5f));
 
 		// Prefabs of the mine: blocks on the ground layer, items, enemies, rocket, effects.
 		g[2] = block("ground");
@@ -369,7 +369,7 @@ public class scene
 		m.txt[12] = text("label_items", shop, 0.5f, 3.6f);
 		m.txt[13] = text("label_weapons", shop, 4.5f, 3.6f);
 		gm[30] = obj("items_panel", shop, 0, 2.6f);
-		gm[31] = obj("equipment_panel", shop, 0, 2.6f);
+		gm[31] = hidden(obj("equipment_panel", shop, 0, 2.6f));
 		string[] items = { "generator", "storage", "speed", "depthmeter", "laser", "plasma", "rocket" };
 		string[] equipment = { "powergen", "portalgen", "damagefield", "freezefield", "extrastorage", "energyfield", "accurateshot" };
 		m.shop_item = new GameObject[7];
@@ -391,7 +391,7 @@ public class scene
 		gm[27] = sprite("avatar", shop, 3, -2);
 		m.ButtonControl[9] = button("avatar_prev", shop, 1.5f, -2);
 		m.ButtonControl[10] = button("avatar_next", shop, 4.5f, -2);
-		m.ButtonControl[11] = button("avatar_buy", shop, 3, -3.3f);
+		m.ButtonControl[11] = hidden(button("avatar_buy", shop, 3, -3.3f));
 		m.shop_avatar_item = new GameObject[5];
 		for (int i = 0; i < 5; i++)
 		{

@@ -406,7 +406,10 @@ public class lunageme : MonoBehaviour {
 		{
 			hero.position = Vector3.MoveTowards(hero.position, move_target, hero_speed * Time.deltaTime);
 			moving = hero.position != move_target;
-			return;
+			if(moving)
+			{
+				return;
+			}
 		}
 		Vector3 dir = control_direction();
 		if(dir == Vector3.zero)
