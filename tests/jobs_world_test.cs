@@ -88,7 +88,7 @@ public class jobs_world_test
 	{
 		host h = start.playing();
 		h.type("tap quest_button");
-		Assert.Contains("$" + quest.quest_cost, start.find("quest_text").GetComponent<TMPro.TextMeshPro>().text);
+		Assert.Contains("$" + quest.quest_cost, start.shown("quest_text"));
 		h.type("tap quest_yes");
 		Assert.True(quest.quest_vzyt);
 		int cost = quest.quest_cost, coins = Global.num_monet;

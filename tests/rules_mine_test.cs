@@ -8,8 +8,6 @@ using Xunit;
 /// </summary>
 public class rules_mine_test
 {
-	static string shown(string name) { return start.find(name).GetComponent<TMPro.TextMeshPro>().text; }
-
 	[Fact]
 	public void storage_grows_with_upgrades_and_a_full_one_takes_no_more_minerals()
 	{
@@ -17,13 +15,13 @@ public class rules_mine_test
 		Global.upgrade_game[1] = 2;
 		Global.upgrade_add_game[5] = 1;
 		h.type("wait 0.1");
-		Assert.Equal("Storage: 0/60", shown("storage"));
+		Assert.Equal("Storage: 0/60", start.shown("storage"));
 		h.lg().inter_storage = 60;
 		GameObject block = start.above_mineral(h);
 		h.type("press joystick 0.6 0 -1", "wait 0.1");
 		Assert.False(block);
 		Assert.Equal(0, Global.mineral_game.Sum());
-		Assert.Equal("Full!", shown("message"));
+		Assert.Equal("Full!", start.shown("message"));
 	}
 
 	[Fact]
@@ -35,7 +33,7 @@ public class rules_mine_test
 		h.type("press joystick 0.2 0 -1");
 		Assert.True(block);
 		Assert.Equal(0, h.hero_at().y);
-		Assert.Equal("LOW ENERGY!", shown("message"));
+		Assert.Equal("LOW ENERGY!", start.shown("message"));
 	}
 
 	[Fact]
@@ -46,7 +44,7 @@ public class rules_mine_test
 		Assert.Null(start.find("depth"));
 		Global.upgrade_game[6] = 1;
 		h.type("wait 0.1");
-		Assert.Equal("depth: 15", shown("depth"));
+		Assert.Equal("depth: 15", start.shown("depth"));
 	}
 
 	[Fact]

@@ -6,24 +6,22 @@ using Xunit;
 /// </summary>
 public class rules_shop_test
 {
-	static string shown(string name) { return start.find(name).GetComponent<TMPro.TextMeshPro>().text; }
-
 	[Fact]
 	public void item_cost_grows_with_its_level_and_falls_after_each_base_upgrade()
 	{
 		host h = start.playing();
 		Global.num_monet = 10000;
 		start.shop(h);
-		Assert.Equal("cost: 300$, Level: 0", shown("item_cost"));
+		Assert.Equal("cost: 300$, Level: 0", start.shown("item_cost"));
 		h.type("tap generator");
 		Assert.Equal(9700, Global.num_monet);
-		Assert.Equal("cost: 600$, Level: 1", shown("item_cost"));
+		Assert.Equal("cost: 600$, Level: 1", start.shown("item_cost"));
 		Global.upgrade_game[7] = 1;
 		h.type("tap storage", "tap generator");
-		Assert.Equal("cost: 480$, Level: 1 -20%", shown("item_cost"));
+		Assert.Equal("cost: 480$, Level: 1 -20%", start.shown("item_cost"));
 		Global.upgrade_game[7] = 2;
 		h.type("tap storage", "tap generator");
-		Assert.Equal("cost: 300$, Level: 1 -50%", shown("item_cost"));
+		Assert.Equal("cost: 300$, Level: 1 -50%", start.shown("item_cost"));
 	}
 
 	[Fact]
@@ -35,15 +33,15 @@ public class rules_shop_test
 		Global.num_monet = 5000;
 		start.shop(h);
 		h.type("tap depthmeter", "tap depthmeter");
-		Assert.Equal("slot busy", shown("coins"));
+		Assert.Equal("slot busy", start.shown("coins"));
 		h.type("tap rocket", "tap rocket");
-		Assert.Equal("slot busy", shown("coins"));
+		Assert.Equal("slot busy", start.shown("coins"));
 		Assert.Equal(0, Global.upgrade_game[4]);
 		h.type("tap laser", "tap laser");
 		Assert.Equal(2, Global.upgrade_game[2]);
 		Global.num_monet = 10;
 		h.type("tap laser");
-		Assert.Equal("No money", shown("coins"));
+		Assert.Equal("No money", start.shown("coins"));
 		Assert.Equal(2, Global.upgrade_game[2]);
 	}
 
@@ -54,7 +52,7 @@ public class rules_shop_test
 		Global.num_monet = 100000;
 		start.shop(h);
 		h.type("tap tab_equipment", "tap powergen");
-		Assert.Equal("slot busy", shown("coins"));
+		Assert.Equal("slot busy", start.shown("coins"));
 		h.type("tap avatar_next", "tap avatar_buy");
 		Assert.Equal(1, Global.upgrade_add_game[0]);
 		Assert.Equal(97000, Global.num_monet);
@@ -75,9 +73,9 @@ public class rules_shop_test
 		Global.num_monet = 2999;
 		start.shop(h);
 		h.type("tap avatar_next");
-		Assert.Equal("cost: 3000$, Level: 1 -0%", shown("item_cost"));
+		Assert.Equal("cost: 3000$, Level: 1 -0%", start.shown("item_cost"));
 		h.type("tap avatar_buy");
-		Assert.Equal("No money", shown("coins"));
+		Assert.Equal("No money", start.shown("coins"));
 		Assert.Equal(0, Global.upgrade_add_game[0]);
 	}
 
@@ -94,8 +92,8 @@ public class rules_shop_test
 
 		Global.upgrade_game[7] = 1;
 		h.type("press joystick 1.5 -1 0", "press joystick 1.5 1 0", "wait 0.2");
-		Assert.Equal("$15000", shown("upgrade_cost"));
-		Assert.Contains("-50%", shown("upgrade_bonus"));
+		Assert.Equal("$15000", start.shown("upgrade_cost"));
+		Assert.Contains("-50%", start.shown("upgrade_bonus"));
 		h.type("tap upgrade_close", "wait 0.2");
 		Assert.Equal(0, h.world.mc.type_game);
 	}

@@ -125,6 +125,11 @@ public static class start
 
 	public static GameObject find(string name) { return host.find(name); }
 
+	/// <summary>
+	/// The text an object on screen shows.
+	/// </summary>
+	public static string shown(string name) { return host.find(name).GetComponent<TMPro.TextMeshPro>().text; }
+
 	public static lunageme lg(this host h) { return h.world.lg; }
 	public static Vector3 hero_at(this host h) { return h.world.lg.gameobj[8].transform.position; }
 }
