@@ -63,8 +63,7 @@ public class rules_menu_test
 		Global.num_star_level[0] = 3;
 		Global.open_level = 3;
 		h.world.mc.save_game();
-		h = start.fresh(true);
-		h.type("tap start", "tap help_next", "tap help_next", "tap help_next", "tap help_next", "tap help_next", "tap help_next", "wait 0.2");
+		h = start.playing(true);
 		h.lg().inter_score = 100;
 		start.win(h);
 		h.type("wait 0.2");

@@ -73,4 +73,20 @@ public class rules_mine_test
 		Assert.Equal(new Vector3(-11, 0, -2), h.hero_at());
 		Assert.Equal(2, Global.mineral_game[3]);
 	}
+
+	[Fact]
+	public void the_generator_brings_energy_back_faster_and_the_speed_upgrade_moves_the_hero_faster()
+	{
+		host h = start.playing();
+		h.lg().inter_energy = 50;
+		h.type("wait 1");
+		Assert.Equal(52, h.lg().inter_energy, 1);
+		Global.upgrade_game[0] = 2;
+		h.type("wait 1");
+		Assert.Equal(56, h.lg().inter_energy, 1);
+		Global.upgrade_game[5] = 2;
+		h.lg().Teleport_hero(1);
+		h.type("press joystick 0.95 1 0", "wait 0.3");
+		Assert.Equal(-8, h.hero_at().x);
+	}
 }

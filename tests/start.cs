@@ -70,9 +70,9 @@ public static class start
 	/// <summary>
 	/// From the start screen through the six help pages into play on level 1.
 	/// </summary>
-	public static host playing()
+	public static host playing(bool keep_saved = false)
 	{
-		host h = fresh();
+		host h = fresh(keep_saved);
 		h.type("tap start", "tap help_next", "tap help_next", "tap help_next", "tap help_next", "tap help_next", "tap help_next", "wait 0.2");
 		return h;
 	}
