@@ -102,7 +102,7 @@ public class rules_combat_test
 	public void a_saucer_patrols_its_cave_turning_at_the_ground()
 	{
 		host h = start.playing();
-		enemey e = h.lg().gameobj[47].transform.Cast<Transform>().Select(t => t.GetComponent<enemey>()).First(en => en);
+		enemey e = start.items(h).Select(go => go.GetComponent<enemey>()).First(en => en);
 		float cave = e.transform.position.x;
 		h.hero(cave, e.transform.position.y + 3);
 		float min = cave, max = cave;

@@ -51,8 +51,7 @@ public class rules_mine_test
 	public void a_buried_item_shows_once_its_block_is_dug_out()
 	{
 		host h = start.playing();
-		GameObject gel = h.lg().gameobj[47].transform.Cast<Transform>().Select(t => t.gameObject)
-			.First(go => go.name == "gel3" && !go.activeSelf);
+		GameObject gel = start.items(h).First(go => go.name == "gel3" && !go.activeSelf);
 		h.type("wait 0.2");
 		Assert.False(gel.activeSelf);
 		h.hero(gel.transform.position.x, gel.transform.position.y + 1);

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -100,11 +101,19 @@ public static class start
 	}
 
 	/// <summary>
+	/// Everything the mine holds: the children of gameobj[47].
+	/// </summary>
+	public static IEnumerable<GameObject> items(host h)
+	{
+		return h.lg().gameobj[47].transform.Cast<Transform>().Select(t => t.gameObject);
+	}
+
+	/// <summary>
 	/// Takes every artifact of the level: the hero is put above each and digs down into it.
 	/// </summary>
 	public static void win(host h)
 	{
-		foreach (GameObject a in h.lg().gameobj[47].transform.Cast<Transform>().Select(t => t.gameObject).Where(go => go.name == "nlohead").ToList())
+		foreach (GameObject a in items(h).Where(go => go.name == "nlohead").ToList())
 		{
 			h.hero(a.transform.position.x, a.transform.position.y + 1);
 			h.type("press joystick 1.2 0 -1", "wait 0.2");
