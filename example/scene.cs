@@ -320,11 +320,14 @@ public class scene
 		m.txt[33] = text("start_title", start, 0, 3.8f);
 		m.ButtonControl[8] = button("start", start, 0, -1.2f, 1.5f);
 		gm[24] = text("start_label", m.ButtonControl[8], 0, 0);
-		Localization loc = obj("language", start, 0, -3.5f).AddComponent<Localization>();
+		// Localization sits outside the screens, so its Start reads the saved language in the
+		// first frame, before maincontrol writes the start screen's words.
+		Localization loc = obj("language", null, 0, 0).AddComponent<Localization>();
+		GameObject row = obj("flags", start, 0, -3.5f);
 		string[] flags = { "ru", "en", "de", "is" };
 		for (int i = 0; i < 4; i++)
 		{
-			button(flags[i], loc.gameObject, -2.25f + 1.5f * i, 0);
+			button(flags[i], row, -2.25f + 1.5f * i, 0);
 		}
 		GameObject music_obj = music("Music");
 		music_obj.tag = "music";

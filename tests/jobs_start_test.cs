@@ -34,6 +34,7 @@ public class jobs_start_test
 		h.type("tap de");
 		Assert.Equal(2, Global.Select_Language);
 		h = start.fresh(true);
+		Assert.Contains("start_label: " + Global.str_start[2], h.show());
 		h.type("tap start", "wait 0.2");
 		Assert.Equal(2, Global.Select_Language);
 		Assert.Contains(Global.str_txthel1[2], h.show());
