@@ -88,12 +88,18 @@ public class Highscore : MonoBehaviour {
 	}
 
 	void OnDestroy() {
+		GooglePlayManager.ActionScoreRequestReceived -= ActionScoreRequestReceived;
 		// Listeners are removed only while the connection singleton still exists.
 		if(!SA_Singleton<GooglePlayConnection>.IsDestroyed) {
 			SA_Singleton<GooglePlayConnection>.instance.removeEventListener("player_connected", OnPlayerConnected);
 			SA_Singleton<GooglePlayConnection>.instance.removeEventListener("player_disconnected", OnPlayerDisconnected);
 			
 			SA_Singleton<GooglePlayManager>.instance.removeEventListener("score_submited", OnScoreSubmited);
+		}
+		if(!SA_Singleton<AndroidAdMobController>.IsDestroyed) {
+			SA_Singleton<AndroidAdMobController>.instance.removeEventListener("on_interstitial_ad_loaded", OnInterstisialsLoaded);
+			SA_Singleton<AndroidAdMobController>.instance.removeEventListener("on_interstitial_ad_opened", OnInterstisialsOpen);
+			SA_Singleton<AndroidAdMobController>.instance.removeEventListener("on_ad_purchase_request", OnInAppRequest);
 		}
 	}
 
@@ -465,7 +471,7 @@ public class Highscore : MonoBehaviour {
 
 	
 		// Listeners are added only on the first call made while disconnected. ConnectGooglePlay
-		// stays true afterwards, so later calls only submit.
+		// stays true afterwards, so later calls only sign in again while disconnected, and submit.
 		if(!ConnectGooglePlay && GooglePlayConnection.state != GPConnectionState.STATE_CONNECTED) {
 
 			AndroidNativeSettings.Instance.EnableGamesAPI = true;
@@ -480,6 +486,9 @@ public class Highscore : MonoBehaviour {
 			if(GooglePlayConnection.state == GPConnectionState.STATE_CONNECTED) {
 				OnPlayerConnected();
 			}
+		}
+		else if(GooglePlayConnection.state != GPConnectionState.STATE_CONNECTED) {
+			SA_Singleton<GooglePlayConnection>.instance.connect();
 		}
 		
 		

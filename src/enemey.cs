@@ -75,9 +75,10 @@ public class enemey : MonoBehaviour {
 		
 
 		
+		bool alive = healt>=1;
 		healt-=min;
-		// The enemy dies once health drops below 1; for example, 100 minus 99.5 leaves 0.5.
-		if(healt<1){
+		// The enemy dies when health drops below 1; for example, 100 minus 99.5 leaves 0.5.
+		if(alive && healt<1){
 			
 			dead_enemey();
 		}

@@ -21,7 +21,7 @@ public class itemworld : MonoBehaviour {
 	{
 		optimize++;
 		// The counter is advanced before the parity test, so the first frame (1) runs the logic
-		// and every even frame returns at once.
+		// and every even frame returns at once; the rates below count each run as two frames.
 		if(optimize%2==0) return;
 		int push_take=0;
 		GameObject hero=objecscena[0].GetComponent<lunageme>().gameobj[8];
@@ -104,7 +104,7 @@ public class itemworld : MonoBehaviour {
 						float distance=Vector3.Distance(mainscript.gameobj[13].transform.position, itemobj.position);
 						if(distance<4 && Global.upgrade_add_game[3]>0)
 						{
-							itemobj.GetComponent<enemey>().min_healt(mainscript.damage_monster[0]*Time.deltaTime);
+							itemobj.GetComponent<enemey>().min_healt(mainscript.damage_monster[0]*Time.deltaTime*2);
 						}
 						if(distance<5 && Global.upgrade_add_game[4]>0)
 						{
@@ -137,7 +137,7 @@ public class itemworld : MonoBehaviour {
 								push_take=1;
 								// Energy drain stops once energy is 5 or less.
 								if(mainscript.inter_energy>5)
-									mainscript.energey_min_damage(mainscript.damage_monster[0]*Time.deltaTime, false);
+									mainscript.energey_min_damage(mainscript.damage_monster[0]*Time.deltaTime*2, false);
 							}
 
 						}
@@ -147,7 +147,7 @@ public class itemworld : MonoBehaviour {
 							{
 								push_take=4;
 								if(mainscript.inter_energy>5)
-									mainscript.energey_min_damage(mainscript.damage_monster[4]*Time.deltaTime, false);
+									mainscript.energey_min_damage(mainscript.damage_monster[4]*Time.deltaTime*2, false);
 							}
 
 						}

@@ -786,7 +786,7 @@ public class maincontrol : MonoBehaviour {
 			{
 				pre_init_menu();
 				set_active_game(0,3);
-				int id_update = Global.upgrade_game[7] % cost_upgrade_base.Length;
+				int id_update = Math.Min(Global.upgrade_game[7], cost_upgrade_base.Length - 1);
 				int procentupdate = 20;
 
 				if(id_update == 1)

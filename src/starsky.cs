@@ -25,7 +25,8 @@ void Start ()
 {
 	// Needs a BoxCollider2D, whose size sets the star zone.
 	size_zona_star = GetComponent<BoxCollider2D>().size;
-	// target.y is the bottom edge of the zone.
+	// target.x and target.y are the left and bottom edges of the zone.
+	target.x = transform.position.x-size_zona_star.x*0.5f;
 	target.y = transform.position.y-size_zona_star.y*0.5f;
 	GameObject star_copy;
 	// Each pass adds three stars at scales 0.09, 0.15 and 0.2 times ScaleStar, so 3 × numStar

@@ -58,7 +58,14 @@ public class jobs_parts_test
 		FastAction<int, string, bool> three = new FastAction<int, string, bool>();
 		three.Add((n, s, f) => calls.Add(s + n + f));
 		three.Call(1, "x", true);
-		Assert.Equal(new[] { "a", "b", "b", "x1True" }, calls);
+		// One that removes itself during a call does not stop the ones after it.
+		Action once = null;
+		once = () => { calls.Add("once"); none.Remove(once); };
+		none.Add(once);
+		none.Add(a);
+		none.Call();
+		none.Call();
+		Assert.Equal(new[] { "a", "b", "b", "x1True", "b", "once", "a", "b", "a" }, calls);
 	}
 
 	[Fact]

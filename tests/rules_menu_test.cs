@@ -122,6 +122,11 @@ public class rules_menu_test
 		string said = h.type("key escape", "dialog neutral", "wait 0.1");
 		Assert.Contains("[leaderboard YOUR_LEADERBOARD_ID] " + System.Environment.UserName + " 55", said);
 		Assert.Contains("txtscore: 55", h.show());
+		// Scores that come in after the scene is gone reach none of its objects.
+		Object.Destroy(start.find("leader"));
+		Object.Destroy(h.world.main);
+		h.type("wait 0.1");
+		GooglePlayManager.instance.LoadTopScores("YOUR_LEADERBOARD_ID", GPBoardTimeSpan.ALL_TIME, GPCollectionType.GLOBAL, 1);
 	}
 
 	[Fact]

@@ -36,15 +36,16 @@ namespace TMPro
 
         /// <summary>
         /// Calls delegates in the order they were added. Delegates added during a call are appended
-        /// and reached in the same call.
+        /// and reached in the same call; one removed during its own call does not stop the rest.
         /// </summary>
         public void Call()
         {
             var node = delegates.First;
             while (node != null)
             {
+                var next = node.Next;
                 node.Value();
-                node = node.Next;
+                node = node.List != null ? node.Next : next;
             }
         }
     }
@@ -81,8 +82,9 @@ namespace TMPro
             var node = delegates.First;
             while (node != null)
             {
+                var next = node.Next;
                 node.Value(a);
-                node = node.Next;
+                node = node.List != null ? node.Next : next;
             }
         }
     }
@@ -119,8 +121,9 @@ namespace TMPro
             var node = delegates.First;
             while (node != null)
             {
+                var next = node.Next;
                 node.Value(a, b);
-                node = node.Next;
+                node = node.List != null ? node.Next : next;
             }
         }
     }
@@ -157,8 +160,9 @@ namespace TMPro
             var node = delegates.First;
             while (node != null)
             {
+                var next = node.Next;
                 node.Value(a, b, c);
-                node = node.Next;
+                node = node.List != null ? node.Next : next;
             }
         }
     }
