@@ -64,13 +64,13 @@ public class Highscore : MonoBehaviour {
 			avatar_leader[i].SetActive(false);
 		}
 
-		SA_Singleton<AndroidAdMobController>.instance.Init(MY_BANNERS_AD_UNIT_ID);
-		SA_Singleton<AndroidAdMobController>.instance.SetInterstisialsUnitID(MY_INTERSTISIALS_AD_UNIT_ID);
+		AndroidAdMobController.instance.Init(MY_BANNERS_AD_UNIT_ID);
+		AndroidAdMobController.instance.SetInterstisialsUnitID(MY_INTERSTISIALS_AD_UNIT_ID);
 
-		SA_Singleton<AndroidAdMobController>.instance.addEventListener("on_interstitial_ad_loaded", OnInterstisialsLoaded);
-		SA_Singleton<AndroidAdMobController>.instance.addEventListener("on_interstitial_ad_opened", OnInterstisialsOpen);
+		AndroidAdMobController.instance.addEventListener("on_interstitial_ad_loaded", OnInterstisialsLoaded);
+		AndroidAdMobController.instance.addEventListener("on_interstitial_ad_opened", OnInterstisialsOpen);
 
-		SA_Singleton<AndroidAdMobController>.instance.addEventListener("on_ad_purchase_request", OnInAppRequest);
+		AndroidAdMobController.instance.addEventListener("on_ad_purchase_request", OnInAppRequest);
 
 		// banner2 must exist before the first Update, because GameApiAndroid hides or shows it
 		// every frame.
@@ -90,16 +90,16 @@ public class Highscore : MonoBehaviour {
 	void OnDestroy() {
 		GooglePlayManager.ActionScoreRequestReceived -= ActionScoreRequestReceived;
 		// Listeners are removed only while the connection singleton still exists.
-		if(!SA_Singleton<GooglePlayConnection>.IsDestroyed) {
-			SA_Singleton<GooglePlayConnection>.instance.removeEventListener("player_connected", OnPlayerConnected);
-			SA_Singleton<GooglePlayConnection>.instance.removeEventListener("player_disconnected", OnPlayerDisconnected);
+		if(!GooglePlayConnection.IsDestroyed) {
+			GooglePlayConnection.instance.removeEventListener("player_connected", OnPlayerConnected);
+			GooglePlayConnection.instance.removeEventListener("player_disconnected", OnPlayerDisconnected);
 			
-			SA_Singleton<GooglePlayManager>.instance.removeEventListener("score_submited", OnScoreSubmited);
+			GooglePlayManager.instance.removeEventListener("score_submited", OnScoreSubmited);
 		}
-		if(!SA_Singleton<AndroidAdMobController>.IsDestroyed) {
-			SA_Singleton<AndroidAdMobController>.instance.removeEventListener("on_interstitial_ad_loaded", OnInterstisialsLoaded);
-			SA_Singleton<AndroidAdMobController>.instance.removeEventListener("on_interstitial_ad_opened", OnInterstisialsOpen);
-			SA_Singleton<AndroidAdMobController>.instance.removeEventListener("on_ad_purchase_request", OnInAppRequest);
+		if(!AndroidAdMobController.IsDestroyed) {
+			AndroidAdMobController.instance.removeEventListener("on_interstitial_ad_loaded", OnInterstisialsLoaded);
+			AndroidAdMobController.instance.removeEventListener("on_interstitial_ad_opened", OnInterstisialsOpen);
+			AndroidAdMobController.instance.removeEventListener("on_ad_purchase_request", OnInAppRequest);
 		}
 	}
 
@@ -219,7 +219,7 @@ public class Highscore : MonoBehaviour {
 		
 		AN_PoupsProxy.showMessage("In App Request", "In App Request for product Id: " + skuID + " received");
 		// Every request is recorded as a success, whatever the product.
-		SA_Singleton<AndroidAdMobController>.instance.RecordInAppResolution(GADInAppResolution.RESOLUTION_SUCCESS);
+		AndroidAdMobController.instance.RecordInAppResolution(GADInAppResolution.RESOLUTION_SUCCESS);
 	}
 
 
@@ -235,44 +235,44 @@ public class Highscore : MonoBehaviour {
 
 	
 	void StartInterstitialAd() {
-		SA_Singleton<AndroidAdMobController>.instance.StartInterstitialAd();
+		AndroidAdMobController.instance.StartInterstitialAd();
 	}
 	
 	void LoadInterstitialAd() {
-		SA_Singleton<AndroidAdMobController>.instance.LoadInterstitialAd();
+		AndroidAdMobController.instance.LoadInterstitialAd();
 	}
 		
 	void ShowInterstitialAd() {
-		SA_Singleton<AndroidAdMobController>.instance.ShowInterstitialAd();
+		AndroidAdMobController.instance.ShowInterstitialAd();
 	}
 
 
 	void CreateBannerCustomPos() {
-		banner1 = SA_Singleton<AndroidAdMobController>.instance.CreateAdBanner(300, 100, GADBannerSize.BANNER);	
+		banner1 = AndroidAdMobController.instance.CreateAdBanner(300, 100, GADBannerSize.BANNER);	
 	}
 
 	void CreateBannerUpperRight() {
-		banner1 = SA_Singleton<AndroidAdMobController>.instance.CreateAdBanner(TextAnchor.UpperRight, GADBannerSize.BANNER);
+		banner1 = AndroidAdMobController.instance.CreateAdBanner(TextAnchor.UpperRight, GADBannerSize.BANNER);
 		
 	}
 	
 	void CreateBannerUpperCneter() {
-		banner1 = SA_Singleton<AndroidAdMobController>.instance.CreateAdBanner(TextAnchor.UpperCenter, GADBannerSize.BANNER);
+		banner1 = AndroidAdMobController.instance.CreateAdBanner(TextAnchor.UpperCenter, GADBannerSize.BANNER);
 		
 	}
 	
 	void CreateBannerBottomLeft() {
-		banner1 = SA_Singleton<AndroidAdMobController>.instance.CreateAdBanner(TextAnchor.LowerLeft, GADBannerSize.BANNER);
+		banner1 = AndroidAdMobController.instance.CreateAdBanner(TextAnchor.LowerLeft, GADBannerSize.BANNER);
 		
 	}
 	
 	void CreateBannerBottomCenter() {
-		banner1 = SA_Singleton<AndroidAdMobController>.instance.CreateAdBanner(TextAnchor.LowerCenter, GADBannerSize.BANNER);
+		banner1 = AndroidAdMobController.instance.CreateAdBanner(TextAnchor.LowerCenter, GADBannerSize.BANNER);
 		
 	}
 	
 	void CreateBannerBottomRight() {
-		banner1 = SA_Singleton<AndroidAdMobController>.instance.CreateAdBanner(TextAnchor.LowerRight, GADBannerSize.BANNER);
+		banner1 = AndroidAdMobController.instance.CreateAdBanner(TextAnchor.LowerRight, GADBannerSize.BANNER);
 		
 	}
 
@@ -292,7 +292,7 @@ public class Highscore : MonoBehaviour {
 	}
 	
 	void B1Destrouy() {
-		SA_Singleton<AndroidAdMobController>.instance.DestroyBanner(banner1.id);
+		AndroidAdMobController.instance.DestroyBanner(banner1.id);
 		banner1 = null;
 	}
 
@@ -300,10 +300,10 @@ public class Highscore : MonoBehaviour {
 
 
 	void  SmartTOP() {
-		banner2 = SA_Singleton<AndroidAdMobController>.instance.CreateAdBanner(TextAnchor.UpperCenter,  GADBannerSize.SMART_BANNER);
+		banner2 = AndroidAdMobController.instance.CreateAdBanner(TextAnchor.UpperCenter,  GADBannerSize.SMART_BANNER);
 	}
 	void  SmartBottom() {
-		banner2 = SA_Singleton<AndroidAdMobController>.instance.CreateAdBanner(TextAnchor.LowerCenter,  GADBannerSize.SMART_BANNER);
+		banner2 = AndroidAdMobController.instance.CreateAdBanner(TextAnchor.LowerCenter,  GADBannerSize.SMART_BANNER);
 	}
 	void B2Hide() {
 		banner2.Hide();
@@ -320,7 +320,7 @@ public class Highscore : MonoBehaviour {
 	void B2Destrouy() {
 		
 		
-		SA_Singleton<AndroidAdMobController>.instance.DestroyBanner(banner2.id);
+		AndroidAdMobController.instance.DestroyBanner(banner2.id);
 		
 		banner2 = null;
 	}
@@ -353,7 +353,7 @@ public class Highscore : MonoBehaviour {
 	void SubmitScore(int score) {
 		if(GooglePlayConnection.state == GPConnectionState.STATE_CONNECTED) 
 		{
-			SA_Singleton<GooglePlayManager>.instance.SubmitScoreById(LEADERBOARD_ID, score);
+			GooglePlayManager.instance.SubmitScoreById(LEADERBOARD_ID, score);
 		}
 	}
 
@@ -368,9 +368,9 @@ public class Highscore : MonoBehaviour {
 	
 	void OnPlayerConnected() {
 		SA_StatusBar.text = "Player Connected";
-		playerLabel = SA_Singleton<GooglePlayManager>.instance.player.name;
+		playerLabel = GooglePlayManager.instance.player.name;
 		// Only the top entry is loaded, for the header display.
-		SA_Singleton<GooglePlayManager>.instance.LoadTopScores(LEADERBOARD_ID, displayTime, displayCollection, 1);
+		GooglePlayManager.instance.LoadTopScores(LEADERBOARD_ID, displayTime, displayCollection, 1);
 	}
 	
 	void OnConnectionResult(CEvent e) {
@@ -384,9 +384,9 @@ public class Highscore : MonoBehaviour {
 		SA_StatusBar.text =  "Score Submit Resul:  " + result.message;
 		//load all scores for all time
 		
-		SA_Singleton<GooglePlayManager>.instance.LoadTopScores(LEADERBOARD_ID, GPBoardTimeSpan.ALL_TIME, GPCollectionType.GLOBAL, 10);
+		GooglePlayManager.instance.LoadTopScores(LEADERBOARD_ID, GPBoardTimeSpan.ALL_TIME, GPCollectionType.GLOBAL, 10);
 		//load all the social scores for all time
-		SA_Singleton<GooglePlayManager>.instance.LoadTopScores(LEADERBOARD_ID, GPBoardTimeSpan.ALL_TIME, GPCollectionType.FRIENDS, 10);
+		GooglePlayManager.instance.LoadTopScores(LEADERBOARD_ID, GPBoardTimeSpan.ALL_TIME, GPCollectionType.FRIENDS, 10);
 	}
 
 	void OnInterstisialsLoaded() {		
@@ -435,7 +435,7 @@ public class Highscore : MonoBehaviour {
 
 	void ActionScoreRequestReceived (GooglePlayResult obj) {
 		
-		loadedLeaderBoard = SA_Singleton<GooglePlayManager>.instance.GetLeaderBoard(LEADERBOARD_ID);
+		loadedLeaderBoard = GooglePlayManager.instance.GetLeaderBoard(LEADERBOARD_ID);
 		// Nothing on screen changes until the board is available from the manager.
 		if(loadedLeaderBoard == null) {
 			return;
@@ -449,7 +449,7 @@ public class Highscore : MonoBehaviour {
 		// Only the first score whose player record is known is shown, since break ends the scan.
 		// If none match, the header appears with the previous name and score.
 		foreach(GPScore s in scores) {		
-			GooglePlayerTemplate player = SA_Singleton<GooglePlayManager>.instance.GetPlayerById(s.playerId);	
+			GooglePlayerTemplate player = GooglePlayManager.instance.GetPlayerById(s.playerId);	
 			if(player != null) {
 
 				avatar_leader[0].transform.FindChild("txtscore").GetComponent<TextMeshPro>().text = s.score.ToString ();
@@ -475,10 +475,10 @@ public class Highscore : MonoBehaviour {
 		if(!ConnectGooglePlay && GooglePlayConnection.state != GPConnectionState.STATE_CONNECTED) {
 
 			AndroidNativeSettings.Instance.EnableGamesAPI = true;
-			SA_Singleton<GooglePlayConnection>.instance.connect();
-			SA_Singleton<GooglePlayConnection>.instance.addEventListener("player_connected", OnPlayerConnected);
-			SA_Singleton<GooglePlayConnection>.instance.addEventListener("player_disconnected", OnPlayerDisconnected);
-			SA_Singleton<GooglePlayManager>.instance.addEventListener("score_submited", OnScoreSubmited);
+			GooglePlayConnection.instance.connect();
+			GooglePlayConnection.instance.addEventListener("player_connected", OnPlayerConnected);
+			GooglePlayConnection.instance.addEventListener("player_disconnected", OnPlayerDisconnected);
+			GooglePlayManager.instance.addEventListener("score_submited", OnScoreSubmited);
 			GooglePlayManager.ActionScoreRequestReceived += ActionScoreRequestReceived;
 
 			// The listeners are attached after connect(), so a connection already up at this point
@@ -488,7 +488,7 @@ public class Highscore : MonoBehaviour {
 			}
 		}
 		else if(GooglePlayConnection.state != GPConnectionState.STATE_CONNECTED) {
-			SA_Singleton<GooglePlayConnection>.instance.connect();
+			GooglePlayConnection.instance.connect();
 		}
 		
 		
@@ -524,7 +524,7 @@ public class Highscore : MonoBehaviour {
 		// The first press may only start connecting. The board opens on a later press, once the
 		// connection is up.
 		if(GooglePlayConnection.state == GPConnectionState.STATE_CONNECTED) {
-			SA_Singleton<GooglePlayManager>.instance.showLeaderBoardsUI();			
+			GooglePlayManager.instance.showLeaderBoardsUI();			
 		}
 	}
 
