@@ -26,7 +26,7 @@ public class Localization: MonoBehaviour {
 		}
 		// Music and Social are created only when no object tagged "music" exists, so reloading
 		// this scene does not duplicate them.
-		GameObject music = GameObject.FindWithTag ("music") as GameObject;
+		GameObject music = GameObject.FindWithTag ("music");
 		if(!music){
 			Instantiate (Music, transform.position, transform.rotation);
 			Instantiate(Social);

@@ -91,7 +91,7 @@ public class enemey : MonoBehaviour {
 		
 		// The timer counts down in seconds and is clamped at zero.
 		if(creat_rocket>0){
-			creat_rocket-=Time.deltaTime *1;
+			creat_rocket-=Time.deltaTime;
 		} else creat_rocket = 0;
 		
 		// All of this frame's movement work sits between lock_control and unlock_control.
@@ -99,7 +99,7 @@ public class enemey : MonoBehaviour {
 
 		int rst = 0;
 		
-		LayerMask t = lunagame.GetComponent<lunageme>().terranmask;
+		LayerMask terranmask = lunagame.GetComponent<lunageme>().terranmask;
 		RaycastHit2D hit;
 
 		// When dir is false the saucer moves right (+x), and when true it moves left. The probe
@@ -107,13 +107,13 @@ public class enemey : MonoBehaviour {
 		if(dir){
 			// With a zero direction the ray tests only its origin point against terranmask.
 			// Terrain at that point turns the saucer back.
-			hit = Physics2D.Raycast(vSetGetVector2( gameObject.transform.position.x-0.3f, gameObject.transform.position.y), Vector2.zero, 1f, t);
+			hit = Physics2D.Raycast(vSetGetVector2( gameObject.transform.position.x-0.3f, gameObject.transform.position.y), Vector2.zero, 1f, terranmask);
 			if(hit){
 				rst = 1;
 				dir = false;
 			}	
 		} else {
-			hit = Physics2D.Raycast(vSetGetVector2( gameObject.transform.position.x+0.3f, gameObject.transform.position.y), Vector2.zero, 1f, t);
+			hit = Physics2D.Raycast(vSetGetVector2( gameObject.transform.position.x+0.3f, gameObject.transform.position.y), Vector2.zero, 1f, terranmask);
 			if(hit){
 				dir = true;
 				rst++;

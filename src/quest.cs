@@ -138,12 +138,11 @@ public class quest : MonoBehaviour {
 		if(glaz){
 			Destroy(glaz);
 		}
-		lunageme get_obj=lunargame.GetComponent<lunageme>();
 		// Integer Random.Range excludes the max, so x is -14..13 and y is -19..0. The item is
 		// parented under gameobj[47] of lunageme.
-		glaz=Instantiate(gobj[7], vSetGetVector3(1*Random.Range(-14,14), -1*Random.Range(0,20), -1), Quaternion.identity) as GameObject;
+		glaz=Instantiate(gobj[7], vSetGetVector3(Random.Range(-14,14), -Random.Range(0,20), -1), Quaternion.identity) as GameObject;
 		glaz.name="glaz";
-		glaz.transform.parent=get_obj.gameobj[47].transform;
+		glaz.transform.parent=lunargame.GetComponent<lunageme>().gameobj[47].transform;
 	}
 	
 	private void init_new_quest(){

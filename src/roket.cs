@@ -51,7 +51,7 @@ public class roket : MonoBehaviour {
             }
 			// The gameobj[54] effect appears at the target and is destroyed after 2 seconds.
 			GameObject ar = Instantiate(lg.GetComponent<lunageme>().gameobj[54],target.transform.position,Quaternion.identity) as GameObject;
-			Destroy((GameObject)ar,2f);
+			Destroy(ar,2f);
 			Destroy(gameObject);
 		}
 	}
