@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 11 to 16: the level map, the settings buttons, save and load, the leaderboard, ads and
+/// The level map, the settings buttons, save and load, the leaderboard, ads and
 /// quit, the player badge and the remove-ads button.
 /// </summary>
 public class jobs_menus_test

@@ -6,7 +6,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 17 to 20: the star sky, the auto-stop effect, FastAction and Md5Sum.
+/// The star sky, the auto-stop effect, FastAction and Md5Sum.
 /// </summary>
 public class jobs_parts_test
 {

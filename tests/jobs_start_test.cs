@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 1 to 4: the start screen, the language, the help and play.
+/// The start screen, the language, the help and play.
 /// </summary>
 public class jobs_start_test
 {

@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 5 to 10: the base and shop, the base upgrade, combat, mine items, quests, victory.
+/// The base and shop, the base upgrade, combat, mine items, quests, victory.
 /// </summary>
 public class jobs_world_test
 {
